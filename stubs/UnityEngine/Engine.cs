@@ -152,7 +152,7 @@ namespace UnityEngine
         static string View()
         {
             StringBuilder view = new StringBuilder();
-            List<SpriteRenderer> sprites = Live<SpriteRenderer>().Where(s => s.sprite != null && s.sprite.name.Length > 0).OrderBy(s => objects.IndexOf(s.gameObject)).OrderByDescending(s => s.transform.position.z).ToList();
+            List<SpriteRenderer> sprites = objects.SelectMany(o => o.components.OfType<SpriteRenderer>()).Where(s => IsLive(s) && s.sprite != null && s.sprite.name.Length > 0).OrderByDescending(s => s.transform.position.z).ToList();
             if (sprites.Count > 0)
             {
                 Func<float, int> round = v => (int)Math.Round(v);
