@@ -54,7 +54,7 @@ public class SceneChange : MonoBehaviour
         {
             Application.Quit();
         }
-        else if (Input.anyKey)
+        else if (Input.anyKey && !Input.GetKey(KeyCode.Escape))
         {
             SceneManager.LoadScene("Main");
         }        

@@ -114,6 +114,12 @@ namespace UnityEngine
         {
             return Engine.keys.Contains(key);
         }
+
+        // The terminal tells no key-up, so a key is held only in the frame it is pressed.
+        public static bool GetKey(KeyCode key)
+        {
+            return Engine.keys.Contains(key);
+        }
     }
 
     public static class Application
