@@ -78,7 +78,7 @@ public class TileManager : MonoBehaviour
                     toFloor = outerWallTiles[Random.Range(0, outerWallTiles.Length)];
                 }
 
-                GameObject instance = Instantiate(toFloor, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
+                GameObject instance = Instantiate(toFloor, new Vector3(x, y, 0f), Quaternion.identity);
 
 				instance.transform.SetParent (boardHolder);
 			}
@@ -97,11 +97,9 @@ public class TileManager : MonoBehaviour
         {
             for (int y = -1; y < GameManager.instance.rows + 1; y++)
             {
-                GameObject toInstantiate = aiming;
-
                 if (x != -1 && x != GameManager.instance.columns && y != -1 && y != GameManager.instance.rows)
                 {
-                    GameObject instance = Instantiate(toInstantiate, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
+                    GameObject instance = Instantiate(aiming, new Vector3(x, y, 0f), Quaternion.identity);
                     instance.name = "Aiming" + numbering.ToString() + "_" + num.ToString();
 
                     num++;
