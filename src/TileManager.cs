@@ -177,14 +177,14 @@ public class TileManager : MonoBehaviour
     /// </summary>
     public void PositionObjectAtRandom(int numbering, int size)
     {
-        GameObject floor = null;
+        GameObject marker = null;
         for (int i = 0; i < size; i++)
         {
             int position = RandomPosition();
             // The lookup searches for the "Tile" object by name on every call. Changing the name
             // in BoardSetup or AimSetup breaks this lookup.
-            floor = GameObject.Find("Tile").transform.Find("Aiming" + numbering.ToString() + "_" + position.ToString()).gameObject;
-            spriteRenderer = floor.GetComponent<SpriteRenderer>();
+            marker = GameObject.Find("Tile").transform.Find("Aiming" + numbering.ToString() + "_" + position.ToString()).gameObject;
+            spriteRenderer = marker.GetComponent<SpriteRenderer>();
             spriteRenderer.enabled = true;
         }
     }
@@ -193,12 +193,12 @@ public class TileManager : MonoBehaviour
     /// </summary>
     public void PositiontoHome(int numbering, int size)
     {
-        GameObject floor = null;
+        GameObject marker = null;
         for (int i = 0; i < size; i++)
         {
             int position = Home();
-            floor = GameObject.Find("Tile").transform.Find("Aiming" + numbering.ToString() + "_" + position.ToString()).gameObject;
-            spriteRenderer = floor.GetComponent<SpriteRenderer>();
+            marker = GameObject.Find("Tile").transform.Find("Aiming" + numbering.ToString() + "_" + position.ToString()).gameObject;
+            spriteRenderer = marker.GetComponent<SpriteRenderer>();
             spriteRenderer.enabled = false;
         }
     }
@@ -242,7 +242,7 @@ public class TileManager : MonoBehaviour
 
     public void Play()
     {
-        GameObject floor = null;
+        GameObject marker = null;
         // Before loop 38, each beat hides every shown marker and shows two more random ones than
         // last time. With aimSize starting at 0, that is 2, 4, 6 and so on. aimSize has to stay
         // within the cell count: RandomPosition throws once gridPos is empty.
@@ -309,8 +309,8 @@ public class TileManager : MonoBehaviour
                         // then hold it twice.
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
                 }
@@ -375,8 +375,8 @@ public class TileManager : MonoBehaviour
                     case 63:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
                 }
@@ -434,8 +434,8 @@ public class TileManager : MonoBehaviour
                     case 61:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
                 }
@@ -503,8 +503,8 @@ public class TileManager : MonoBehaviour
                     case 63:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
                 }
@@ -560,8 +560,8 @@ public class TileManager : MonoBehaviour
 
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
                 }
@@ -616,8 +616,8 @@ public class TileManager : MonoBehaviour
                     case 63:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
                 }
@@ -635,8 +635,8 @@ public class TileManager : MonoBehaviour
                     default:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
 
@@ -682,8 +682,8 @@ public class TileManager : MonoBehaviour
                     default:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
 
@@ -766,8 +766,8 @@ public class TileManager : MonoBehaviour
 
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
                 }
@@ -783,8 +783,8 @@ public class TileManager : MonoBehaviour
                     default:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
 
@@ -888,8 +888,8 @@ public class TileManager : MonoBehaviour
                     case 63:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
                 }
@@ -957,8 +957,8 @@ public class TileManager : MonoBehaviour
                     case 63:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
                 }
@@ -975,8 +975,8 @@ public class TileManager : MonoBehaviour
                     default:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
 
@@ -1077,8 +1077,8 @@ public class TileManager : MonoBehaviour
                     case 63:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
                 }
@@ -1159,8 +1159,8 @@ public class TileManager : MonoBehaviour
                     case 63:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
                 }
@@ -1238,8 +1238,8 @@ public class TileManager : MonoBehaviour
                     case 63:
                         gridPos.Remove(i);
                         posSave.Add(i);
-                        floor = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
-                        spriteRenderer = floor.GetComponent<SpriteRenderer>();
+                        marker = GameObject.Find("Tile").transform.Find("Aiming1_" + i.ToString()).gameObject;
+                        spriteRenderer = marker.GetComponent<SpriteRenderer>();
                         spriteRenderer.enabled = true;
                         break;
                 }
