@@ -118,7 +118,7 @@ namespace UnityEngine
         // The terminal tells no key-up, so a key is held only in the frame it is pressed.
         public static bool GetKey(KeyCode key)
         {
-            return Engine.keys.Contains(key);
+            return GetKeyDown(key);
         }
     }
 
